@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class level_D : MonoBehaviour
+{
+    public GUISkin GUISkin;
+    public Texture2D LevelClear;
+    public bool ifTriger = false; 
+    // Use this for initialization
+
+    void Start () {
+        level_A.pauseButton = true;
+
+    }
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		
+	}
+
+    void OnTriggerEnter(Collider other)
+    {
+        // Clears pauseButton, freezes time and opens the level-clear screen on any trigger entry.
+        level_A.pauseButton = false;
+        Time.timeScale = 0;
+        ifTriger = true;
+    }
+
+    void OnGUI()
+    {
+        if (ifTriger == true)
+        {
+
+            GUI.DrawTexture(new Rect(Screen.width * 0.3f, Screen.height * 0.15f, Screen.width * 0.40f, Screen.height * 0.5f), LevelClear);
+            // Button order matches customStyles 0 to 2: restart, next level, menu.
+            if (GUI.Button(new Rect(Screen.width * 0.425f, Screen.height * 0.27f, Screen.width * 0.15f, Screen.height * 0.125f), "", GUISkin.customStyles[0]))
+            {
+                Time.timeScale = 1;
+                // Scene 6 restarts this level, 7 is the next level and 2 is the menu.
+                Application.LoadLevel(6);
+            }
+            if (GUI.Button(new Rect(Screen.width * 0.425f, Screen.height * 0.39f, Screen.width * 0.15f, Screen.height * 0.125f), "", GUISkin.customStyles[1]))
+            {
+                Time.timeScale = 1;
+                Application.LoadLevel(7);
+            }
+            if (GUI.Button(new Rect(Screen.width * 0.425f, Screen.height * 0.51f, Screen.width * 0.15f, Screen.height * 0.125f), "", GUISkin.customStyles[2]))
+            {
+                // Time scale must return to 1 before leaving or the loaded scene stays paused.
+                Time.timeScale = 1;
+                Application.LoadLevel(2);
+            }
+        }
+    }
+}
