@@ -20,6 +20,7 @@ public class AdTest : MonoBehaviour
         Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
         AppLovin.SetSdkKey("YOUR_APPLOVIN_SDK_KEY");
         AppLovin.InitializeSdk();
+        AppLovin.SetUnityAdListener(gameObject.name);
         AppLovin.PreloadInterstitial();
         AppLovin.LoadRewardedInterstitial();
     }

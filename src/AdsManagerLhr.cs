@@ -149,6 +149,7 @@ public class AdsManagerLhr : MonoBehaviour {
     {
         AppLovin.SetSdkKey(id);
         AppLovin.InitializeSdk();
+        AppLovin.SetUnityAdListener(gameObject.name);
         AppLovin.PreloadInterstitial();
     }
 

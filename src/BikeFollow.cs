@@ -31,6 +31,7 @@ public class BikeFollow : MonoBehaviour
         offset = target.transform.position - transform.position;
 
         StartCoroutine(delay());
+        StartCoroutine(MissileGenerator());
         n = 0;
     }
     /// <summary>

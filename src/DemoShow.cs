@@ -38,6 +38,6 @@ public class DemoShow : MonoBehaviour
     }
     public void ShowNativeSmall()
     {
-
+        AdsManagerLhr.Instace.ShowNativeSmallTopCentre(AdInitialization.smallnativeId);
     }
 }

@@ -50,9 +50,9 @@ public class MissileAttack : MonoBehaviour {
 		    }
 
 		    // Only level 10 homes on the nearest bike; other levels fly toward
-		    // BikeFollow2.HitPoint instead.
+		    // BikeFollow.HitPoint instead.
 		    if (Menu.count != 10) 
-				transform.position = Vector3.MoveTowards (transform.position, BikeFollow2.HitPoint, 20 * Time.deltaTime);
+				transform.position = Vector3.MoveTowards (transform.position, BikeFollow.HitPoint, 20 * Time.deltaTime);
 			else
 				transform.position = Vector3.MoveTowards (transform.position, target.position, 20 * Time.deltaTime);
 	}
