@@ -39,7 +39,7 @@ namespace UnityEngine
         /// <summary>A new start of the program: no objects, scenes, ads or time.</summary>
         public static void Reset()
         {
-            objects.Clear();
+            objects.ToList().ForEach(Remove);
             Scenes.Clear();
             doomed.Clear();
             routines.Clear();
