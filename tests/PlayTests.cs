@@ -173,6 +173,8 @@ public class PlayTests
             launcher.blastSound = new AudioClip();
             launcher.missile = Prefab<Rigidbody>("Missile", "missile");
             launcher.missile.gameObject.AddComponent<MissileAttack>();
+            // A missile of an earlier scene that went on unload has left the flag set.
+            MissileAttack.MissileInactive = false;
         });
         Engine.Run(9.9f);
         Assert.Empty(GameObject.FindGameObjectsWithTag("missile"));
