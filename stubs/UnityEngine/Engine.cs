@@ -95,7 +95,7 @@ namespace UnityEngine
             if (Time.timeScale > 0)
             {
                 Call("FixedUpdate");
-                foreach (Rigidbody body in objects.Where(g => g.live).Select(g => g.GetComponent<Rigidbody>()).Where(r => r))
+                foreach (Rigidbody body in Components().OfType<Rigidbody>().ToList())
                     body.transform.position += body.velocity * Time.deltaTime;
             }
             Call("Update");
@@ -120,7 +120,10 @@ namespace UnityEngine
                 }
         }
 
-        static List<Behaviour> Live() => objects.Where(g => g.live).SelectMany(g => g.components).OfType<Behaviour>().ToList();
+        /// <summary>The components of the scene's active objects.</summary>
+        internal static IEnumerable<Component> Components() => objects.Where(g => g.live).SelectMany(g => g.components);
+
+        static List<Behaviour> Live() => Components().OfType<Behaviour>().ToList();
 
         static void Call(string message)
         {

@@ -49,7 +49,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) => (target as GameObject ?? ((Component)target).gameObject).keep = true;
 
         public static Object FindObjectOfType(Type type) =>
-            Engine.objects.Where(g => g.live).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+            Engine.Components().FirstOrDefault(type.IsInstanceOfType);
     }
 
     public class GameObject : Object

@@ -41,7 +41,7 @@ namespace UnityEngine
         {
             hitInfo = default;
             Vector3 d = direction.normalized;
-            foreach (Collider c in Engine.objects.Where(g => g.live).SelectMany(g => g.components).OfType<Collider>())
+            foreach (Collider c in Engine.Components().OfType<Collider>())
             {
                 float near = float.NegativeInfinity, far = float.PositiveInfinity;
                 for (int i = 0; i < 3; i++)
