@@ -19,7 +19,7 @@ int crossings = 0;
 Engine.Frame();
 while (time < 120 && !built.menu.LevelComplete.activeSelf && !built.menu.LevelFailed.activeSelf)
 {
-    GameObject bike = built.bikeA.activeSelf ? built.bikeA : built.bikeB;
+    GameObject bike = Riding();
     angle += 20 / LevelScene.Radius * Time.deltaTime;
     bike.transform.position = new Vector3((float)Math.Sin(angle), 0, (float)Math.Cos(angle)) * LevelScene.Radius;
     bike.transform.rotation = Quaternion.LookRotation(new Vector3((float)Math.Cos(angle), 0, -(float)Math.Sin(angle)));
@@ -41,4 +41,7 @@ while (time < 120 && !built.menu.LevelComplete.activeSelf && !built.menu.LevelFa
         Console.WriteLine($"{time,6:F1} s  finish line crossed, count {crossings = RaycastColliders.count}");
 }
 string outcome = built.menu.LevelComplete.activeSelf ? "LevelComplete" : built.menu.LevelFailed.activeSelf ? "LevelFailed" : "no end";
-Console.WriteLine($"{time,6:F1} s  {outcome}, {crossings} crossings counted, bike at {(built.bikeA.activeSelf ? built.bikeA : built.bikeB).transform.position}");
+Console.WriteLine($"{time,6:F1} s  {outcome}, {crossings} crossings counted, bike at {Riding().transform.position}");
+
+// The bike of the layout that Gameplay_Menu2 turned on.
+GameObject Riding() => built.bikeA.activeSelf ? built.bikeA : built.bikeB;
