@@ -79,6 +79,7 @@ public class Gameplay_Menu2 : MonoBehaviour {
     public void Home()
     {
         AudioListener.volume = 1;
+        Time.timeScale = 1;
         Application.LoadLevel(1);
     }
 
@@ -108,8 +109,10 @@ public class Gameplay_Menu2 : MonoBehaviour {
     public void Next()
     {
         AudioListener.volume = 1;
-        // Menu.count is static, so reloading this scene makes Start choose the next layout.
+        Time.timeScale = 1;
+        // Menu.count is static and picks the next layout; scene 2 plays the odd counts and scene 3
+        // the even ones.
         Menu.count++;
-        Application.LoadLevel(Application.loadedLevel);
+        Application.LoadLevel(Menu.count % 2 == 1 ? 2 : 3);
     }
 }

@@ -53,7 +53,7 @@ public class MissileAttack : MonoBehaviour {
 		    // BikeFollow.HitPoint instead.
 		    if (Menu.count != 10) 
 				transform.position = Vector3.MoveTowards (transform.position, BikeFollow.HitPoint, 20 * Time.deltaTime);
-			else
+			else if (target)
 				transform.position = Vector3.MoveTowards (transform.position, target.position, 20 * Time.deltaTime);
 	}
 

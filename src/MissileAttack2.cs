@@ -58,7 +58,8 @@ public class MissileAttack2 : MonoBehaviour {
 	      
         // Moves a fixed 20 units per second toward the nearest object tagged Bike, ignoring
         // missileVelocity and turn.
-        transform.position = Vector3.MoveTowards (transform.position, target.position, 20 * Time.deltaTime);
+        if (target)
+            transform.position = Vector3.MoveTowards (transform.position, target.position, 20 * Time.deltaTime);
 
     }
 

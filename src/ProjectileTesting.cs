@@ -18,8 +18,8 @@ public class ProjectileTesting : MonoBehaviour {
 		
 	}
 	
-	// Update is called once per frame
-	void Update () 
+	// FixedUpdate runs once per physics step
+	void FixedUpdate () 
 	{
 		// Steering pauses while HurdleAvoidance.hill is set.
 		if (!HurdleAvoidance.hill) 
@@ -30,8 +30,8 @@ public class ProjectileTesting : MonoBehaviour {
 			Quaternion currentRot = transform.localRotation;
 			
 			transform.localRotation = Quaternion.Slerp (currentRot, lookToSphere, Time.deltaTime);
-			// Moves forward 30 units per second plus a sideways shift of 1.5 units every frame,
-			// which is not scaled by frame time.
+			// Moves forward 30 units per second plus a sideways shift of 1.5 units every physics
+			// step, as BikeFollow does.
 			transform.Translate (1.5f, 0.0f, 30f * Time.deltaTime);
 		}
 	}

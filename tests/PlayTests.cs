@@ -88,13 +88,18 @@ public class PlayTests
         Assert.False(menu);
         menu = GameObject.FindWithTag("canvas").GetComponent<Gameplay_Menu2>();
         Assert.Equal((2, 3, 1f), (Application.loadedLevel, Menu.count, Time.timeScale));
+        Engine.Scenes[3] = () => new LevelScene(3);
+        menu.Complete();
         menu.Next();
+        Assert.Equal(1, Time.timeScale);
         Engine.Frame();
-        Assert.Equal((2, 4), (Application.loadedLevel, Menu.count));
-        Assert.Equal(SecondSets, Layout(GameObject.FindWithTag("canvas").GetComponent<Gameplay_Menu2>()));
+        Assert.Equal((3, 4), (Application.loadedLevel, Menu.count));
+        menu = GameObject.FindWithTag("canvas").GetComponent<Gameplay_Menu2>();
+        Assert.Equal(SecondSets, Layout(menu));
+        menu.Pause();
         menu.Home();
         Engine.Frame();
-        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal((1, 1f), (Application.loadedLevel, Time.timeScale));
     }
 
     /// <summary>Puts the riding bike the given distance before the finish line, facing it.</summary>
