@@ -104,8 +104,7 @@ public class BikeFollow : MonoBehaviour
                         // Aims 5 units above the bike and turns toward it by a Slerp factor of
                         // deltaTime each physics step.
                         var targetDir = target.position + new Vector3(0, 5, 0) - transform.position;
-                        var step = targetDir;
-                        var newDir = Quaternion.LookRotation(step);
+                        var newDir = Quaternion.LookRotation(targetDir);
                         var rot = transform.localRotation;
                         transform.localRotation = Quaternion.Slerp(rot, newDir, Time.deltaTime);
 
@@ -119,8 +118,7 @@ public class BikeFollow : MonoBehaviour
                     if (!HurdleAvoidance.hill)
                     {
                         var targetDir = target.position + new Vector3(0, 5, 0) - transform.position;
-                        var step = targetDir;
-                        var newDir = Quaternion.LookRotation(step);
+                        var newDir = Quaternion.LookRotation(targetDir);
                         var rot = transform.localRotation;
                         transform.localRotation = Quaternion.Slerp(rot, newDir, Time.deltaTime);
 
@@ -132,8 +130,7 @@ public class BikeFollow : MonoBehaviour
                     if (!HurdleAvoidance.hill)
                     {
                         var targetDir = target.position + new Vector3(0, 5, 0) - transform.position;
-                        var step = targetDir;
-                        var newDir = Quaternion.LookRotation(step);
+                        var newDir = Quaternion.LookRotation(targetDir);
                         var rot = transform.localRotation;
                         transform.localRotation = Quaternion.Slerp(rot, newDir, Time.deltaTime);
 
@@ -145,8 +142,7 @@ public class BikeFollow : MonoBehaviour
                     if (!HurdleAvoidance.hill)
                     {
                         var targetDir = target.position + new Vector3(0, 5, 0) - transform.position;
-                        var step = targetDir;
-                        var newDir = Quaternion.LookRotation(step);
+                        var newDir = Quaternion.LookRotation(targetDir);
                         var rot = transform.localRotation;
                         transform.localRotation = Quaternion.Slerp(rot, newDir, Time.deltaTime);
 
@@ -158,8 +154,7 @@ public class BikeFollow : MonoBehaviour
                     if (!HurdleAvoidance.hill)
                     {
                         var targetDir = target.position + new Vector3(0, 5, 0) - transform.position;
-                        var step = targetDir;
-                        var newDir = Quaternion.LookRotation(step);
+                        var newDir = Quaternion.LookRotation(targetDir);
                         var rot = transform.localRotation;
                         transform.localRotation = Quaternion.Slerp(rot, newDir, Time.deltaTime);
 
@@ -178,8 +173,7 @@ public class BikeFollow : MonoBehaviour
                     // Forest levels aim 8 units above ForestTargets, which needs at least two
                     // entries; Second uses index 0 and Third uses index 1.
                     var targetDir = ForestTargets[0].position + new Vector3(0, 8, 0) - transform.position;
-                    var step = targetDir;
-                    var newDir = Quaternion.LookRotation(step);
+                    var newDir = Quaternion.LookRotation(targetDir);
                     var rot = transform.localRotation;
                     transform.localRotation = Quaternion.Slerp(rot, newDir, Time.deltaTime);
 
@@ -191,8 +185,7 @@ public class BikeFollow : MonoBehaviour
                 if (!HurdleAvoidance.hill && hc == HeliCount.Third)
                 {
                     var targetDir = ForestTargets[1].position + new Vector3(0, 8, 0) - transform.position;
-                    var step = targetDir;
-                    var newDir = Quaternion.LookRotation(step);
+                    var newDir = Quaternion.LookRotation(targetDir);
                     var rot = transform.localRotation;
                     transform.localRotation = Quaternion.Slerp(rot, newDir, Time.deltaTime);
 
@@ -204,8 +197,7 @@ public class BikeFollow : MonoBehaviour
                 if (!HurdleAvoidance.hill && hc == HeliCount.Second)
                 {
                     var targetDir = ForestTargets[0].position + new Vector3(0, 8, 0) - transform.position;
-                    var step = targetDir;
-                    var newDir = Quaternion.LookRotation(step);
+                    var newDir = Quaternion.LookRotation(targetDir);
                     var rot = transform.localRotation;
                     transform.localRotation = Quaternion.Slerp(rot, newDir, Time.deltaTime);
 
@@ -217,8 +209,7 @@ public class BikeFollow : MonoBehaviour
                 if (!HurdleAvoidance.hill && hc == HeliCount.Third)
                 {
                     var targetDir = ForestTargets[1].position + new Vector3(0, 8, 0) - transform.position;
-                    var step = targetDir;
-                    var newDir = Quaternion.LookRotation(step);
+                    var newDir = Quaternion.LookRotation(targetDir);
                     var rot = transform.localRotation;
                     transform.localRotation = Quaternion.Slerp(rot, newDir, Time.deltaTime);
 
@@ -230,8 +221,7 @@ public class BikeFollow : MonoBehaviour
                 if (!HurdleAvoidance.hill && hc == HeliCount.Second)
                 {
                     var targetDir = ForestTargets[0].position + new Vector3(0, 8, 0) - transform.position;
-                    var step = targetDir;
-                    var newDir = Quaternion.LookRotation(step);
+                    var newDir = Quaternion.LookRotation(targetDir);
                     var rot = transform.localRotation;
                     transform.localRotation = Quaternion.Slerp(rot, newDir, Time.deltaTime);
 
