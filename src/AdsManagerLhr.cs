@@ -176,11 +176,9 @@ public class AdsManagerLhr : MonoBehaviour {
     //*****************************Native Ads
     public void ShowNativeSmallTopCentre(string id)
     {
-        string adUnitId = id;
-
         // Small native views are 280 by 80 dp; the large ones further down are 280 by 250 dp.
         AdSize adSize = new AdSize(280, 80);
-        this.smallnativeTopCentre = new NativeExpressAdView(adUnitId,
+        this.smallnativeTopCentre = new NativeExpressAdView(id,
                                               adSize,
                                               AdPosition.Top);
         // Load a native ad.
@@ -188,10 +186,8 @@ public class AdsManagerLhr : MonoBehaviour {
     }
     public void ShowNativeSmallTopLeft(string id)
     {
-        string adUnitId = id;
-
         AdSize adSize = new AdSize(280, 80);
-        this.smallnativeTopLeft = new NativeExpressAdView(adUnitId,
+        this.smallnativeTopLeft = new NativeExpressAdView(id,
                                               adSize,
                                               AdPosition.TopLeft);
         // Load a native ad.
@@ -199,10 +195,8 @@ public class AdsManagerLhr : MonoBehaviour {
     }
     public void ShowNativeSmallTopRight(string id)
     {
-        string adUnitId = id;
-
         AdSize adSize = new AdSize(280, 80);
-        this.smallnativeTopRight = new NativeExpressAdView(adUnitId,
+        this.smallnativeTopRight = new NativeExpressAdView(id,
                                               adSize,
                                               AdPosition.TopRight);
         // Load a native ad.
@@ -210,10 +204,8 @@ public class AdsManagerLhr : MonoBehaviour {
     }
     public void ShowNativeLargeBottomLeft(string id)
     {
-        string adUnitId = id;
-
         AdSize adSize = new AdSize(280, 250);
-        this.largenativeBottomLeft = new NativeExpressAdView(adUnitId,
+        this.largenativeBottomLeft = new NativeExpressAdView(id,
                                               adSize,
                                               AdPosition.BottomLeft);
         // Load a native ad.
@@ -221,10 +213,8 @@ public class AdsManagerLhr : MonoBehaviour {
     }
     public void ShowNativeLargeBottomRight(string id)
     {
-        string adUnitId = id;
-
         AdSize adSize = new AdSize(280, 250);
-        this.largenativeBottomRight = new NativeExpressAdView(adUnitId,
+        this.largenativeBottomRight = new NativeExpressAdView(id,
                                               adSize,
                                               AdPosition.BottomRight);
         // Load a native ad.
@@ -232,10 +222,8 @@ public class AdsManagerLhr : MonoBehaviour {
     }
     public void ShowNativeLargeTopRight(string id)
     {
-        string adUnitId = id;
-
         AdSize adSize = new AdSize(280, 250);
-        this.largenativeTopRight = new NativeExpressAdView(adUnitId,
+        this.largenativeTopRight = new NativeExpressAdView(id,
                                               adSize,
                                               AdPosition.TopRight);
         // Load a native ad.
@@ -243,10 +231,8 @@ public class AdsManagerLhr : MonoBehaviour {
     }
     public void ShowNativeLargeTopLeft(string id)
     {
-        string adUnitId = id;
-
         AdSize adSize = new AdSize(280, 250);
-        this.largenativeTopLeft = new NativeExpressAdView(adUnitId,
+        this.largenativeTopLeft = new NativeExpressAdView(id,
                                               adSize,
                                               AdPosition.TopLeft);
         // Load a native ad.
@@ -271,10 +257,8 @@ public class AdsManagerLhr : MonoBehaviour {
     }
     public void LoadInterstitial(string id)
     {
-        string adUnitId = id;
-
         // Initialize an InterstitialAd.
-        this.interstitial = new InterstitialAd(adUnitId);
+        this.interstitial = new InterstitialAd(id);
         // Load an interstitial ad.
         AdRequest request = new AdRequest.Builder().Build();
         this.interstitial.LoadAd(request);
@@ -282,10 +266,8 @@ public class AdsManagerLhr : MonoBehaviour {
     //**********************Banner Ads***************
     public void ShowBannerAtTop(string id)
     {
-        string adUnitId = id;
-
         // Create a 320x50 banner at the top of the screen.
-        this.bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
+        this.bannerView = new BannerView(id, AdSize.Banner, AdPosition.Top);
         // Load a banner ad.
         AdRequest request = new AdRequest.Builder().Build();
         this.bannerView.LoadAd(request);
@@ -293,10 +275,8 @@ public class AdsManagerLhr : MonoBehaviour {
 
     public void ShowBannerAtBottom(string id)
     {
-        string adUnitId = id;
-
         // Create a 320x50 banner at the bottom of the screen.
-        this.bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
+        this.bannerView = new BannerView(id, AdSize.Banner, AdPosition.Bottom);
         // Load a banner ad.
         AdRequest request = new AdRequest.Builder().Build();
         this.bannerView.LoadAd(request);
